@@ -1,0 +1,132 @@
+using UnityEngine;
+using System.Collections;
+
+public class bottelbomb : MonoBehaviour {
+	/// <summary>
+	/// Static, so all bombs share this field and the latest Start overwrites it.
+	/// </summary>
+	private static PhotonView buletveu;
+	public GameObject explosionPrefab;
+	private bool playerready;
+	private float redytime;
+	private gamemaneger Gamemaneger;
+	public bool trigerready;
+	public AudioSource bouncesound;
+	private GameObject Mportelred;
+	private GameObject Mportelblue;
+	public float speed = 10;
+	private bool portehit;
+	
+	
+	/// <summary>
+	/// Set in Awake so the volume applies before any bounce can play.
+	/// </summary>
+	void Awake(){
+		bouncesound.volume=PlayerPrefs.GetFloat("sfxvol");
+	}
+
+	
+	// Use this for initialization
+	public void Start () {
+		trigerready = false;
+		Gamemaneger=GameObject.Find("_GM").GetComponent<gamemaneger>();
+		redytime = 0;
+		playerready = false;
+		buletveu=gameObject.GetComponent<PhotonView>();
+		speed =PlayerPrefs.GetFloat("boletpawer");
+		
+		// Example: a stored power of 1.5 gives a force of 1200 along the bomb's right axis,
+		// applied once.
+		speed = speed * 800;
+		
+		gameObject.GetComponent<Rigidbody2D> ().AddForce (transform.right * speed);
+		StartCoroutine (destroytime ());
+		
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		redytime++;
+		if (redytime == 0.1f) {
+			playerready = true;
+		}
+	}
+	
+	void OnTriggerEnter2D(Collider2D other){
+		
+		
+		// portehit allows one teleport per bomb, so landing inside the other portal does not send
+		// it back.
+		if (other.tag == "portelblue" && !portehit) {
+			portehit=true;
+			Mportelred=GameObject.FindWithTag("portelred");
+			
+			transform.position = new Vector3(Mportelred.transform.position.x,Mportelred.transform.position.y, Mportelred.transform.position.z);
+			
+			
+			
+		}
+		if (other.tag == "portelred" && !portehit) {
+			portehit=true;
+			Mportelblue=GameObject.FindWithTag("portelblue");
+			transform.position = new Vector3(Mportelblue.transform.position.x,Mportelblue.transform.position.y, Mportelblue.transform.position.z);
+			
+			
+			
+			
+			
+			
+		}
+		
+		// The first platform contact only bounces and arms the bomb; the second explodes it.
+		if (other.tag == "platform") {
+			if(trigerready){
+				// Destroy takes effect at frame end, so Instantiate still reads this position.
+				destroebuletall();
+				Instantiate(explosionPrefab, gameObject.transform.position, Quaternion.identity);
+				
+			}else{
+				bouncesound.Play();
+				trigerready=true;
+			}
+			
+			
+			
+			
+			
+			
+		}
+		// Matched by name, so the shooter's own collider is ignored.
+		if (other.tag == "Player" && other.name != Gamemaneger.shooter.name) {
+			
+			destroebuletall();
+			Instantiate(explosionPrefab, gameObject.transform.position, Quaternion.identity);
+		}
+		if (other.tag == "jumper") {
+			bouncesound.Play();
+			
+			
+		}
+	}
+	
+	
+	
+	/// <summary>
+	/// Explodes after 6 s if nothing hit; destroying the object stops this coroutine.
+	/// </summary>
+	IEnumerator destroytime() {
+		yield return new WaitForSeconds(6);
+		destroebuletall();
+		Instantiate(explosionPrefab, gameObject.transform.position, Quaternion.identity);
+		
+		
+	}
+	
+	
+	public void destroebuletall(){
+		Destroy (gameObject);
+		
+		
+	}
+}
