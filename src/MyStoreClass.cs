@@ -61,6 +61,6 @@ public class MyStoreClass : MonoBehaviour, IStoreListener
 
 	public void OnPurchaseFailed(Product item, PurchaseFailureReason r)
 	{
-		txt4.text = "done prchase";
+		txt4.text = "prchase fail " + r;
 	}
 }

@@ -112,6 +112,7 @@ public class facebscreept : MonoBehaviour
 			// and picture again.
 			FB.API ("/me?fields=first_name", HttpMethod.GET, DisplayUsername, null);
 			FB.API ("/me/picture?type=square&hight=128&width=128", HttpMethod.GET, DisplayProfilpic, null);
+			FB.GetAppLink (Dealwithapplink);
 
 		}
 

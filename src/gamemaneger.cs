@@ -28,7 +28,7 @@ public class gamemaneger : Photon.MonoBehaviour
     public List<GameObject> teamBList = new List<GameObject>();
 
     public bool teamoneready = false;
-    PlatformerCharacter2D playercntrol;
+    sPlatformerCharacter2D playercntrol;
     Transform arowsho;
     int Aturnno = 0,Bturnno=0;
     public Text timertext;
@@ -179,6 +179,7 @@ public class gamemaneger : Photon.MonoBehaviour
         localstage = stagename;
         GameObject Stage = Resources.Load(localstage) as GameObject;
        GameObject stagenow= (GameObject)Instantiate(Stage, stageplace.position, stageplace.rotation);
+        addperalax(Stage);
         onjoin.myonjoinRoom(stagename);
     }
     void addperalax(GameObject stage)
@@ -316,7 +317,7 @@ public class gamemaneger : Photon.MonoBehaviour
             GameObject ChilB1 = GameObject.Find(Bteam1player);
             Playerscreept = ChilB1.GetComponent<playerscreept>();
             Playerscreept.plheltbar = GameObject.Find("t2pl1heltbar").GetComponent<Image>();
-            playercntrol = ChilB1.GetComponent<PlatformerCharacter2D>();
+            playercntrol = ChilB1.GetComponent<sPlatformerCharacter2D>();
             playercntrol.Flip();
             ChilB1.name = "teamBplayer1";
             teamBList.Add(ChilB1);
@@ -324,7 +325,7 @@ public class gamemaneger : Photon.MonoBehaviour
             GameObject ChilB2 = GameObject.Find(Bteam2player);
             Playerscreept = ChilB2.GetComponent<playerscreept>();
             Playerscreept.plheltbar = GameObject.Find("t2pl2heltbar").GetComponent<Image>();
-            playercntrol = ChilB2.GetComponent<PlatformerCharacter2D>();
+            playercntrol = ChilB2.GetComponent<sPlatformerCharacter2D>();
             playercntrol.Flip();
             ChilB2.name = "teamBplayer2";
             teamBList.Add(ChilB2);
@@ -332,7 +333,7 @@ public class gamemaneger : Photon.MonoBehaviour
             GameObject ChilB3 = GameObject.Find(Bteam3player);
             Playerscreept = ChilB3.GetComponent<playerscreept>();
             Playerscreept.plheltbar = GameObject.Find("t2pl3heltbar").GetComponent<Image>();
-            playercntrol = ChilB3.GetComponent<PlatformerCharacter2D>();
+            playercntrol = ChilB3.GetComponent<sPlatformerCharacter2D>();
             playercntrol.Flip();
             ChilB3.name = "teamBplayer3";
             teamBList.Add(ChilB3);
@@ -432,12 +433,12 @@ public class gamemaneger : Photon.MonoBehaviour
         {
             for (int i = 0; i < teamAList.Count; i++)
             {
-                teamAList[i].GetComponent<Playerdata>().enabled = false;
+                teamAList[i].GetComponent<sPlayerdata>().enabled = false;
             }
 
             for (int i = 0; i < teamBList.Count; i++)
             {
-                teamBList[i].GetComponent<Playerdata>().enabled = false;
+                teamBList[i].GetComponent<sPlayerdata>().enabled = false;
             }
             for (int i = 0; i < turnobject.Count; i++)
             {
@@ -458,7 +459,7 @@ public class gamemaneger : Photon.MonoBehaviour
                         Debug.Log("tuarn A Aturnno-- " + Aturnno + "player name -- " + teamAList[i]);
                         if (playerWhoIsIt == 1)
                         {
-                            teamAList[i].GetComponent<Playerdata>().enabled = true;
+                            teamAList[i].GetComponent<sPlayerdata>().enabled = true;
                             for (int j = 0; j < turnobject.Count; j++)
                             {
                                 turnobject[j].gameObject.SetActive(true);
@@ -493,7 +494,7 @@ public class gamemaneger : Photon.MonoBehaviour
                         Debug.Log("tuarn B Bturnno-- " + Bturnno + "player name -- " + teamBList[i]);
                         if (playerWhoIsIt == 2)
                         {
-                            teamBList[i].GetComponent<Playerdata>().enabled = true;
+                            teamBList[i].GetComponent<sPlayerdata>().enabled = true;
                             for (int j = 0; j < turnobject.Count; j++)
                             {
                                 turnobject[j].gameObject.SetActive(true);

@@ -21,7 +21,13 @@ public class splayerscreept : MonoBehaviour
     }
 
     public void OnTriggerEnter2D(Collider2D other)
-    {        
+    {
+        if (other.tag == "bomblast" && pawerlos == true)
+        {
+            pawerlos = false;
+            StartCoroutine("loospawertimer");
+            DamagePlayer(.2f);
+        }
     }
 
     IEnumerator loospawertimer()
@@ -31,5 +37,8 @@ public class splayerscreept : MonoBehaviour
     }
     public void DamagePlayer(float damage)
     {
+        Health -= damage;
+        plheltbar.fillAmount = Health;
+        Debug.Log("player name----" + gameObject.name);
     }
 }

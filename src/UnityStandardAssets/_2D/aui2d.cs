@@ -5,12 +5,12 @@ using System.Collections;
 namespace UnityStandardAssets._2D
 {
 	/// <summary>
-	/// Awake reads PlatformerCharacter2D from this object; the attribute guarantees it exists.
+	/// Awake reads sPlatformerCharacter2D from this object; the attribute guarantees it exists.
 	/// </summary>
-	[RequireComponent(typeof (PlatformerCharacter2D))]
+	[RequireComponent(typeof (sPlatformerCharacter2D))]
 	public class aui2d : MonoBehaviour
 	{
-		private PlatformerCharacter2D m_Character;
+		private sPlatformerCharacter2D m_Character;
 		private bool m_Jump;
 		public Transform Player;
 		private Transform target;
@@ -39,7 +39,7 @@ namespace UnityStandardAssets._2D
 			if (firepoint == null) {
 				Debug.Log ("nofire point ");
 			}
-			m_Character = GetComponent<PlatformerCharacter2D>();
+			m_Character = GetComponent<sPlatformerCharacter2D>();
 		}
 		
 		
@@ -122,6 +122,7 @@ namespace UnityStandardAssets._2D
 			Vector2 firepointposition = new Vector2 (firepoint.position.x, firepoint.position.y);
 			
 			efect ();
+			shootready = true;
 			
 			Debug.DrawLine (firepointposition, mousePsition);
 			

@@ -126,7 +126,7 @@ namespace UnityStandardAssets._2D
         }
 
 
-        void Flip()
+        public void Flip()
         {
             // Switch the way the player is labelled as facing.
             m_FacingRight = !m_FacingRight;
