@@ -163,7 +163,7 @@ public static class Scenes
             foreach (string gun in new[] { "canon", "lesergun", "launcher" })
             {
                 GameObject g = Make(gun, 0, 0, hand);
-                Make("FirePoint", 1, 0, g);
+                Make("FirePoint", 0.6f, 0, g);
                 g.SetActive(gun == "canon");
             }
         }
@@ -351,7 +351,7 @@ public static class Scenes
         {
             GameObject ball = Prefab("lavabal");
             ball.AddComponent<lawa>().explosionPrefab = explosion;
-            adlava spawner = Make("adlava", 0, -4, stage).AddComponent<adlava>();
+            adlava spawner = Make("adlava", -9, -4, stage).AddComponent<adlava>();
             spawner.lavabal = ball;
             spawner.pos = Make("pos", 0, 0, spawner.gameObject);
         }
