@@ -357,8 +357,8 @@ public static class Scenes
         }
         else
         {
-            Trigger<BoxCollider2D>(Make("portelblue", -10, 4, stage), "portelblue");
-            Trigger<BoxCollider2D>(Make("portelred", 10, 4, stage), "portelred");
+            Trigger<BoxCollider2D>(Make("portelblue", -10, 5, stage), "portelblue");
+            Trigger<BoxCollider2D>(Make("portelred", 10, 5, stage), "portelred");
         }
         Host.Prefab(stage, true);
     }

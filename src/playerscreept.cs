@@ -62,8 +62,9 @@ public class playerscreept : MonoBehaviour
         Health -= damage;
         plheltbar.fillAmount = Health;
         Debug.Log("player name----" + gameObject.name);
-        // The player dies at or below 0.2, so starting from 1, the fourth 0.2 hit is fatal.
-        if (Health <= .2f)
+        // The player dies at or below 0.2, so starting from 1, the fourth 0.2 hit is fatal. Health is compared
+        // in hundredths, since four float subtractions of 0.2 from 1 leave 0.20000003.
+        if (Mathf.Round(Health * 100) <= 20)
         {
             GameManeger.Killplayer(gameObject.name);
         }
