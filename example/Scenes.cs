@@ -186,7 +186,7 @@ public static class Scenes
 
     static GameObject Explosion()
     {
-        GameObject go = Prefab("explosion");
+        GameObject go = Prefab("explosionPrefab");
         Trigger<CircleCollider2D>(go, "bomblast").radius = 1.6f;
         return go;
     }
@@ -224,10 +224,10 @@ public static class Scenes
         dummy.AddComponent<precticdummy>().playergrafic = dummy.transform.Find("grafics");
         Host.Prefab(dummy);
 
-        Transform bullet = Shot<sbulet>("bulet", explosion, 1).transform;
-        Transform flash = Prefab("musalflash").transform;
+        Transform bullet = Shot<sbulet>("buletobj", explosion, 1).transform;
+        Transform flash = Prefab("musalflashpreefab").transform;
         Transform arrow = Prefab("targetarow").transform;
-        sMissileMove missile = Shot<sMissileMove>("missile", explosion, 0);
+        sMissileMove missile = Shot<sMissileMove>("missilobj", explosion, 0);
         Make("particles", 0, 0, missile.gameObject).AddComponent<ParticleEmitter>();
 
         sgamemaneger s = gm.AddComponent<sgamemaneger>();
@@ -241,7 +241,7 @@ public static class Scenes
         s.targetarow = arrow;
         s.buletobj = bullet;
         s.missilobj = missile.transform;
-        s.bottellobj = Shot<sbottelbomb>("bottelbomb", explosion, 1).transform;
+        s.bottellobj = Shot<sbottelbomb>("bottellobj", explosion, 1).transform;
         s.musalflashpreefab = flash;
         s.pawrsoot = Make("pawrsoot").AddComponent<Image>();
         s.timertext = Label("timertext");
@@ -299,14 +299,14 @@ public static class Scenes
         m.pawrsoot = Make("pawrsoot").AddComponent<Image>();
         m.stageplace = Make("stageplace").transform;
         m.targetarow = Prefab("targetarow").transform;
-        m.musalflashpreefab = Prefab("musalflash").transform;
-        m.buletobj = Shot<bulet>("bulet", explosion, 1).transform;
-        m.missilobj = Shot<bulet>("missile", explosion, 0).transform;
-        m.bottellobj = Shot<bottelbomb>("bottelbomb", explosion, 1).transform;
+        m.musalflashpreefab = Prefab("musalflashpreefab").transform;
+        m.buletobj = Shot<bulet>("buletobj", explosion, 1).transform;
+        m.missilobj = Shot<bulet>("missilobj", explosion, 0).transform;
+        m.bottellobj = Shot<bottelbomb>("bottellobj", explosion, 1).transform;
         foreach (string b in new[] { "anglebtn", "shootbtn", "canonbtn", "lesergunbtn", "launcherbtn" })
             m.turnobject.Add(Hidden(Button(Make(b), m)));
 
-        GameObject choice = Make("playersilection");
+        GameObject choice = Make("playersilectionscreept");
         playersilectionscreept p = choice.AddComponent<playersilectionscreept>();
         Button(choice, p);
         Carousel(p, 8, out p.panel, out p.bttn, out p.center);

@@ -139,8 +139,8 @@ public class JobTests : Play
         Assert.True(Shown("loadingimg"));
         Do("rpc twoplayerconected", "drag panel -310", "run 1");
         Assert.Equal(-300, Obj("panel").transform.position.x, 0);
-        Do("drag panel 0", "run 1", "rpc updatenameBteam \"team 1 player\"", "click playersilection nextBtn");
-        Assert.True(Shown("levelselection") && !Shown("playersilection"));
+        Do("drag panel 0", "run 1", "rpc updatenameBteam \"team 1 player\"", "click playersilectionscreept nextBtn");
+        Assert.True(Shown("levelselection") && !Shown("playersilectionscreept"));
         Do("click levelselection level0btn");
         Assert.True(Shown("stage0(Clone)"));
         Assert.Equal(new[] { -6f, -4f, -2f }, Units("team 0 player1(Clone)"));
@@ -169,7 +169,7 @@ public class JobTests : Play
         Assert.True(Shown("anglebtn"));
         Do("click lesergunbtn lesergunsilect");
         Fire(700, 420, 0.5f);
-        Assert.True(Shown("missile(Clone)"));
+        Assert.True(Shown("missilobj(Clone)"));
         Do("rpc deadtheplayer teamBplayer1", "rpc deadtheplayer teamBplayer2", "rpc deadtheplayer teamBplayer3", "run 3.1");
         Assert.Equal("YOU WIN", Text("winertext"));
         Assert.Equal("You Killed Them All ", Text("winercomptext"));
@@ -234,7 +234,7 @@ public class JobTests : Play
         Do("axis Horizontal 0.5", "run 0.6", "axis Horizontal 0", "run 1");
         Assert.True(robot.position.x < 11.5f);
         Do("run 10.2");
-        Assert.Equal(2, Host.All<Transform>().FindAll(t => t.name == "bulet(Clone)" || t.name == "explosion(Clone)").Count);
+        Assert.Equal(2, Host.All<Transform>().FindAll(t => t.name == "buletobj(Clone)" || t.name == "explosionPrefab(Clone)").Count);
     }
 
     [Fact]
@@ -249,7 +249,7 @@ public class JobTests : Play
         Assert.True(ball.position.y > y + 2);
         Do("run 0.6");
         Assert.Null(Obj("lavabal(Clone)"));
-        Assert.Contains(Host.All<Transform>(), t => t.name == "explosion(Clone)" && t.position.x == -9);
+        Assert.Contains(Host.All<Transform>(), t => t.name == "explosionPrefab(Clone)" && t.position.x == -9);
         Do("run 1.8");
         Assert.Null(Obj("lavabal(Clone)"));
         Do("run 0.2");
@@ -266,7 +266,7 @@ public class JobTests : Play
         Assert.True(Shown("targetarow(Clone)"));
         Do("mouse 700 300 up");
         Assert.Contains("shoot", Log);
-        Assert.True(Shown("bulet(Clone)"));
+        Assert.True(Shown("buletobj(Clone)"));
     }
 
     [Fact]

@@ -48,7 +48,7 @@ public abstract class Play
         Do(player == 1 ? "rpc twoplayerconected" : "", "rpc updatename" + theirs + "team \"" + other + "\"");
         if (player == 2)
             Do("drag panel -300", "run 1");
-        Do("click playersilection nextBtn", player == 1 ? "click levelselection level" + stage[5] + "btn" : "rpc addstage " + stage);
+        Do("click playersilectionscreept nextBtn", player == 1 ? "click levelselection level" + stage[5] + "btn" : "rpc addstage " + stage);
         for (int i = 0; i < 3; i++)
             Do("spawn \"" + other + "1\" " + (player == 1 ? 2 + 2 * i : -6 + 2 * i) + " 1.5", player == 1 ? "rpc namupdatsB \"team 1 player1\"" : "");
         Do("rpc playerredybool");

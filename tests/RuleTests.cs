@@ -11,16 +11,16 @@ public class RuleTests : Play
     public void WhatIsNotBoughtOpensThePopupAndGoesNoFurther()
     {
         Menu("newgame");
-        Do("join 1", "rpc twoplayerconected", "drag panel -600", "run 1", "click playersilection nextBtn");
+        Do("join 1", "rpc twoplayerconected", "drag panel -600", "run 1", "click playersilectionscreept nextBtn");
         Assert.True(Shown("playersilectionscreept.buypopup"));
         Assert.Equal("santy", Text("playersilectionscreept.objectname"));
         Assert.False(Shown("levelselection"));
-        Do("click playersilectionscreept.yesnobtn nobtn", "drag panel 0", "run 1", "rpc updatenameBteam \"team 0 player\"", "click playersilection nextBtn");
+        Do("click playersilectionscreept.yesnobtn nobtn", "drag panel 0", "run 1", "rpc updatenameBteam \"team 0 player\"", "click playersilectionscreept nextBtn");
         Assert.False(Shown("playersilectionscreept.buypopup"));
         Assert.True(Shown("error") && !Shown("levelselection"));
         Do("run 3.1");
         Assert.False(Shown("error"));
-        Do("rpc updatenameBteam \"team 1 player\"", "click playersilection nextBtn", "click levelselection level5btn");
+        Do("rpc updatenameBteam \"team 1 player\"", "click playersilectionscreept nextBtn", "click levelselection level5btn");
         Assert.Equal("beach", Text("levelsilection.objectname"));
         Do("click levelselection level2btn");
         Assert.Equal("dessert", Text("levelsilection.objectname"));
@@ -110,11 +110,11 @@ public class RuleTests : Play
     {
         Match(1);
         Do("rpc buletspeedset 0.5", "rpc efect", "run 1");
-        Transform blast = Obj("explosion(Clone)").transform;
+        Transform blast = Obj("explosionPrefab(Clone)").transform;
         Assert.InRange(blast.position.x, 5, 5.6f);
         Assert.Contains("player name----teamBplayer3", Log);
         Do("run 2.1", "rpc buletspeedset 0", "rpc efect", "run 1");
-        Assert.Contains(Host.All<Transform>(), t => t.name == "explosion(Clone)" && t.position.x < -3 && t.position.y < 0.3f);
+        Assert.Contains(Host.All<Transform>(), t => t.name == "explosionPrefab(Clone)" && t.position.x < -3 && t.position.y < 0.3f);
     }
 
     [Fact]
@@ -123,7 +123,7 @@ public class RuleTests : Play
         Match(1);
         Do("run 30.1", "click lesergunbtn lesergunsilect");
         Fire(40, 306, 0.5f);
-        Transform shot = Obj("missile(Clone)").transform;
+        Transform shot = Obj("missilobj(Clone)").transform;
         Do("run 1.2");
         Assert.InRange(shot.position.x, 0, 10);
     }
@@ -132,7 +132,7 @@ public class RuleTests : Play
     public void EachPracticeWeaponFiresItsOwnShot()
     {
         Menu("prectice");
-        string[,] weapons = { { "lesergunbtn lesergunsilect", "missile" }, { "launcherbtn rocketlauncher", "bottelbomb" }, { "canonbtn canonsilect", "bulet" } };
+        string[,] weapons = { { "lesergunbtn lesergunsilect", "missilobj" }, { "launcherbtn rocketlauncher", "bottellobj" }, { "canonbtn canonsilect", "buletobj" } };
         for (int i = 0; i < 3; i++)
         {
             Do("click " + weapons[i, 0]);
@@ -170,7 +170,7 @@ public class RuleTests : Play
             Do("run 2", "click launcherbtn rocketlauncher");
             Fire(580, 420, hold, "angelbtn");
             Do("run 4");
-            GameObject blast = GameObject.Find("explosion(Clone)");
+            GameObject blast = GameObject.Find("explosionPrefab(Clone)");
             if (hold == 1.0f)
                 Assert.Null(blast);
             else

@@ -120,8 +120,6 @@ namespace UnityEngine
                     Collider2D a = colliders[i], b = colliders[j];
                     if (a.gameObject == b.gameObject || !(a.isTrigger || b.isTrigger) || a.gone || b.gone)
                         continue;
-                    if (a.GetComponent<Rigidbody2D>() == null && b.GetComponent<Rigidbody2D>() == null)
-                        continue;
                     if (!a.Overlaps(b))
                         continue;
                     now.Add((a, b));
