@@ -38,12 +38,10 @@ public class PhotonPlayer
 
 public class PhotonStream
 {
-    public bool isWriting;
 }
 
 public class PhotonMessageInfo
 {
-    public PhotonPlayer sender;
 }
 
 public class PhotonView : Photon.MonoBehaviour

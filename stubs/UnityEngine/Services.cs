@@ -85,7 +85,7 @@ namespace UnityEngine
     // An orthographic camera over a screen of 800 x 600 pixels showing 10 world units from top to bottom.
     public class Camera : Behaviour
     {
-        public float orthographicSize = 5;
+        const float orthographicSize = 5;
 
         public static Camera main
         {
@@ -146,14 +146,12 @@ namespace UnityEngine
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
     }
 
+    // A picture cut from a texture; nothing is drawn.
     public class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
-
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
-            return new Sprite { texture = texture, rect = rect, name = "sprite" };
+            return new Sprite { name = texture.name };
         }
     }
 
