@@ -50,7 +50,7 @@ namespace Facebook.Unity
     {
         public static string UserId = "1001";
         public static string UserFirstName = "Sam";
-        public static string AppLink = "http://applink.example/bombbros";
+        public static string AppLink = "http://applink.example/game";
         public static bool UserCancels;
 
         static HideUnityDelegate hideUnity;
@@ -64,7 +64,7 @@ namespace Facebook.Unity
         {
             UserId = "1001";
             UserFirstName = "Sam";
-            AppLink = "http://applink.example/bombbros";
+            AppLink = "http://applink.example/game";
             UserCancels = false;
             IsInitialized = IsLoggedIn = false;
             AccessToken.CurrentAccessToken = null;
