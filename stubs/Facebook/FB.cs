@@ -48,9 +48,9 @@ namespace Facebook.Unity
 
     public static class FB
     {
-        public static string UserId = "1001";
-        public static string UserFirstName = "Sam";
-        public static string AppLink = "http://applink.example/game";
+        public static string UserId;
+        public static string UserFirstName;
+        public static string AppLink;
         public static bool UserCancels;
 
         static HideUnityDelegate hideUnity;
@@ -58,6 +58,8 @@ namespace Facebook.Unity
 
         public static bool IsInitialized { get; private set; }
         public static bool IsLoggedIn { get; private set; }
+
+        static FB() { Reset(); }
 
         // The host: a stand-in as it is before the game starts.
         public static void Reset()
