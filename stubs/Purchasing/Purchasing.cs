@@ -68,7 +68,6 @@ namespace UnityEngine.Purchasing
     public class Product
     {
         internal string id;
-        internal ProductType type;
     }
 
     public class ProductCollection
@@ -86,7 +85,7 @@ namespace UnityEngine.Purchasing
 
         public ConfigurationBuilder AddProduct(string id, ProductType type, IDs storeIDs)
         {
-            products.all.Add(new Product { id = id, type = type });
+            products.all.Add(new Product { id = id });
             return this;
         }
     }
