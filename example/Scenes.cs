@@ -330,8 +330,12 @@ public static class Scenes
 
         Stage("stage0", false, explosion);
         Stage("stage1", true, explosion);
-        Unit("team 0 player1");
-        Unit("team 1 player1");
+        // Each character's three units.
+        for (int i = 1; i <= 3; i++)
+        {
+            Unit("team 0 player" + i);
+            Unit("team 1 player" + i);
+        }
     }
 
     // A stage: the ground with a ledge over the middle, the spawn points of both sides, the parallax layers, and

@@ -139,8 +139,8 @@ public class FBscript : MonoBehaviour
 
 		}
 
-		// Redraws using the manager's IsLoggedin flag rather than FB.IsLoggedIn. The manager's
-		// Awake sets that flag to true.
+		// Redraws using the manager's IsLoggedin flag rather than FB.IsLoggedIn. AuthCallBack sets
+		// that flag after a login.
 		DealwithFBmenu (facebookmaneger.Instance.IsLoggedin);
 		Debug.Log ("fb ligin 1111");
 		erortxt.text="img";

@@ -69,10 +69,10 @@ public class OnJoinedInstantiate : MonoBehaviour
                 
                 player1teamA.Add(p);
 
-                p = Resources.Load(teamAname+1) as GameObject;
+                p = Resources.Load(teamAname+2) as GameObject;
                 player1teamA.Add(p);
 
-                p = Resources.Load(teamAname+1) as GameObject;
+                p = Resources.Load(teamAname+3) as GameObject;
                 player1teamA.Add(p);
                
                 
@@ -123,10 +123,10 @@ public class OnJoinedInstantiate : MonoBehaviour
                 teamBname = PlayerPrefs.GetString("Teamname");
                 GameObject p = Resources.Load(teamBname+1) as GameObject;
                 player2teamB.Add(p);
-                p = Resources.Load(teamBname+1) as GameObject;
+                p = Resources.Load(teamBname+2) as GameObject;
                 player2teamB.Add(p);
 
-                p = Resources.Load(teamBname+1) as GameObject;
+                p = Resources.Load(teamBname+3) as GameObject;
                 player2teamB.Add(p);
            
                         

@@ -22,7 +22,7 @@ public class bottelbomb : MonoBehaviour {
 	/// Set in Awake so the volume applies before any bounce can play.
 	/// </summary>
 	void Awake(){
-		bouncesound.volume=PlayerPrefs.GetFloat("sfxvol");
+		bouncesound.volume=PlayerPrefs.GetFloat("sfxvol", 1);
 	}
 
 	

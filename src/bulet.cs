@@ -15,7 +15,7 @@ public class bulet : MonoBehaviour {
 	// Use this for initialization
 	public void Start () {
 		Gamemaneger=GameObject.Find("_GM").GetComponent<gamemaneger>();
-		bouncesound.volume=PlayerPrefs.GetFloat("sfxvol");
+		bouncesound.volume=PlayerPrefs.GetFloat("sfxvol", 1);
 		
 		
 		

@@ -42,7 +42,7 @@ public class facebookmaneger : MonoBehaviour
 		// menu.
 		DontDestroyOnLoad (gameObject);
 		_instance = this;
-		IsLoggedin = true;
+		IsLoggedin = false;
 
 	}
 
@@ -121,8 +121,8 @@ public class facebookmaneger : MonoBehaviour
 
 	private void Dealwithapplink(IAppLinkResult result)
 	{
-		// Appurl keeps its previous value when no link comes back. share and Invite need it set,
-		// because new Uri throws on null.
+		// Appurl keeps its previous value when no link comes back. Until one has come, share posts
+		// without a link and Invite does not run, because new Uri throws on null.
 		if(!String.IsNullOrEmpty(result.Url))
 		{
 			Appurl  = result.Url;
@@ -135,7 +135,7 @@ public class facebookmaneger : MonoBehaviour
 	{
 		FB.FeedShare (
 			string.Empty,
-			new Uri(Appurl),
+			Appurl == null ? null : new Uri(Appurl),
 			"Bomb Bros",
 			"this is the Caption",
 			"Check out this game",
@@ -166,6 +166,11 @@ public class facebookmaneger : MonoBehaviour
 	/// FB invite to friends
 	public void Invite ()
 	{
+		if(Appurl == null)
+		{
+			Debug.Log("no app link to invite");
+			return;
+		}
 		FB.Mobile.AppInvite
 		(
 			new Uri(Appurl),

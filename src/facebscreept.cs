@@ -26,14 +26,15 @@ public class facebscreept : MonoBehaviour
 
 	private void Awake ()
 	{
-		// Both branches call FB.Init, so init runs even when the SDK is already initialized.
+		// A repeated FB.Init does not call back, so an SDK that is already initialized goes
+		// straight to setInit.
 		if(!FB.IsInitialized)
 		{
 			FB.Init(setInit, OnHideUnity);
 		}
 		else
 		{
-			FB.Init(setInit, OnHideUnity);
+			setInit();
 		}
 	}
 
@@ -214,10 +215,16 @@ public class facebscreept : MonoBehaviour
 	
 	
 	/// <summary>
-	/// Appurl must already be set here, because new Uri throws on null.
+	/// Appurl must already be set here, because new Uri throws on null; with no app link there is
+	/// nothing to invite to.
 	/// </summary>
 	public void invite ()
 	{
+		if(Appurl == null)
+		{
+			Debug.Log("no app link to invite");
+			return;
+		}
         FB.Mobile.AppInvite
         (
             new Uri(Appurl),

@@ -84,9 +84,9 @@ public class gamemaneger : Photon.MonoBehaviour
 
      void Awake()
     {
-        gamewin.volume = PlayerPrefs.GetFloat("musicvol");
-        gamelose.volume = PlayerPrefs.GetFloat("musicvol");
-        gamemusic.volume = PlayerPrefs.GetFloat("musicvol");
+        gamewin.volume = PlayerPrefs.GetFloat("musicvol", 1);
+        gamelose.volume = PlayerPrefs.GetFloat("musicvol", 1);
+        gamemusic.volume = PlayerPrefs.GetFloat("musicvol", 1);
         levelselection.gameObject.SetActive(false);
         Loadingimg.gameObject.SetActive(true);
     }
@@ -205,7 +205,7 @@ public class gamemaneger : Photon.MonoBehaviour
         else 
         {
 
-             ScenePhotonView.RPC("readycountforall", PhotonTargets.All);
+             readycountforall();
         }
     }
     [PunRPC]

@@ -37,7 +37,8 @@ public class gun : MonoBehaviour
             }
             if (Input.GetMouseButtonUp(0))
             {
-                Destroy(arowsho.gameObject, 0.02f);
+                if (arowsho != null)
+                    Destroy(arowsho.gameObject, 0.02f);
                 shoot();
             }
         }

@@ -68,8 +68,9 @@ public class levelsilection : MonoBehaviour
 
     public void rendomebtn()
     {
-        // Random.Range with int arguments excludes the upper bound, so R is always 1 here.
-        int R = Random.Range(1, 2);
+        // Random.Range with int arguments excludes the upper bound, so R is 0 or 1, one of the two
+        // free stages.
+        int R = Random.Range(0, 2);
         PlayerPrefs.SetString("levelname", "stage" + R);
     }
 

@@ -26,10 +26,10 @@ public class mainmenuscreept : MonoBehaviour {
     #region private  function
     public void Start()
     {
-        Debug.Log("volume" + PlayerPrefs.GetFloat("musicvol"));
-        // GetFloat returns 0 when "musicvol" has never been saved, so the music stays silent until
-        // the settings screen stores a value.
-        gamemusic.volume = PlayerPrefs.GetFloat("musicvol");
+        Debug.Log("volume" + PlayerPrefs.GetFloat("musicvol", 1));
+        // GetFloat returns 1 when "musicvol" has never been saved, so the music plays at full volume
+        // until the settings screen stores a value.
+        gamemusic.volume = PlayerPrefs.GetFloat("musicvol", 1);
         }
 
     #endregion

@@ -21,7 +21,7 @@ public class sbottelbomb : MonoBehaviour {
 
     void Awake()
     {
-        bouncesound.volume = PlayerPrefs.GetFloat("sfxvol");
+        bouncesound.volume = PlayerPrefs.GetFloat("sfxvol", 1);
     }
 
     public void Start()

@@ -20,7 +20,7 @@ public class sbulet : MonoBehaviour {
 
     void Awake()
     {
-        bouncesound.volume = PlayerPrefs.GetFloat("sfxvol");
+        bouncesound.volume = PlayerPrefs.GetFloat("sfxvol", 1);
     }
 
     public void Start(){

@@ -33,14 +33,14 @@ public class setting : MonoBehaviour
 
         // The saved value goes into the slider first, and then the value is read back from the
         // slider, so anything outside the slider's range is clamped before it is stored.
-        volumecntrol.value = PlayerPrefs.GetFloat("musicvol");
+        volumecntrol.value = PlayerPrefs.GetFloat("musicvol", 1);
         
         musicvol = volumecntrol.value;
         PlayerPrefs.SetFloat("musicvol", musicvol);
 
         gamemusic.volume = musicvol;
 
-        sfxvolumecntrol.value = PlayerPrefs.GetFloat("sfxvol");
+        sfxvolumecntrol.value = PlayerPrefs.GetFloat("sfxvol", 1);
         SFXvolume = sfxvolumecntrol.value;
         PlayerPrefs.SetFloat("sfxvol", SFXvolume);
 

@@ -257,7 +257,6 @@ public class sgamemaneger : MonoBehaviour
             clon = bottellobj;
         }
         Hand = myplayer.transform.FindChild("hand").transform;
-        gunM = Hand.transform.FindChild("canon").transform;
         firepoint = gunM.transform.FindChild("FirePoint").transform;
         //สร้างกระสุน
         Transform cloneshot = Instantiate(clon, firepoint.position, firepoint.rotation) as Transform;

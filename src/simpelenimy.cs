@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Moves along its local forward axis while the player is at least MinDist away.
+/// Moves forward, along its local right axis in 2D, while the player is at least MinDist away.
 /// </summary>
 public class simpelenimy : MonoBehaviour {
 
@@ -21,9 +21,9 @@ public class simpelenimy : MonoBehaviour {
         if (Vector2.Distance(transform.position, Player.position)>= MinDist)
         {
 
-            // transform.forward is the z axis, so with no rotation this motion is along depth and
-            // not across the 2D plane.
-            transform.position += transform.forward * MoveSpeed * Time.deltaTime;
+            // transform.right is forward for a 2D object, so with no rotation it moves right across the
+            // plane.
+            transform.position += transform.right * MoveSpeed * Time.deltaTime;
 
             if (Vector2.Distance(transform.position,Player.position) <= MaxDist)
             {

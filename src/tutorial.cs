@@ -11,9 +11,9 @@ public class tutorial : MonoBehaviour
 
     void Start()
     {
-		 Debug.Log("volume" +  PlayerPrefs.GetFloat("musicvol"));
-		// GetFloat returns 0 when musicvol was never saved, so the music starts silent.
-		gamemusic.volume =  PlayerPrefs.GetFloat("musicvol");
+		 Debug.Log("volume" +  PlayerPrefs.GetFloat("musicvol", 1));
+		// GetFloat returns 1 when musicvol was never saved, so the music starts at full volume.
+		gamemusic.volume =  PlayerPrefs.GetFloat("musicvol", 1);
 		
 		pagecnt=1;
     }

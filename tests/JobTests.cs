@@ -33,6 +33,10 @@ public class JobTests : Play
     [Fact]
     public void SettingsStartAtSavedVolumesAndSaveWhatTheSlidersSay()
     {
+        Menu("seting");
+        Assert.Equal(1, Script<AudioSource>("gamemusic").volume);
+        Assert.Equal(1, PlayerPrefs.GetFloat("sfxvol"));
+        Commands.Start();
         PlayerPrefs.SetFloat("musicvol", 0.3f);
         PlayerPrefs.SetFloat("sfxvol", 0.8f);
         Menu("seting");
@@ -52,6 +56,7 @@ public class JobTests : Play
     public void TutorialPagesThroughThenSkipLeavesAtOnce()
     {
         Menu("tutorialbtn");
+        Assert.Equal(1, Script<AudioSource>("gamemusic").volume);
         Do("click tutorial next");
         Assert.True(Shown("img2") && !Shown("img1"));
         Do("click tutorial next");
@@ -91,12 +96,19 @@ public class JobTests : Play
         Assert.Contains("come and play with me", Log);
         Do("click FBscript backbtn");
         Assert.Equal("mainmenu", Scene);
+        Commands.Start();
+        FB.AppLink = null;
+        Menu("FBlogin");
+        Do("click FBscript FBlogin", "click FBscript Fbshare", "click FBscript invite");
+        Assert.Equal(2, Log.Split("sucsses on share").Length - 1);
+        Assert.Contains("no app link to invite", Log);
     }
 
     [Fact]
     public void FacebookMenuDirectLogsInSharesTwiceAndInvites()
     {
         Menu("FBlogin");
+        Assert.True(!Shown("dialogelogedin") && Shown("dialogelogedout"));
         Do("fb user 42 Dana", "click facebscreept fblogin");
         Assert.True(Shown("dialogelogedin") && !Shown("dialogelogedout"));
         Assert.Equal("HI, Dana", Text("facebscreept.dialogusername"));
@@ -107,6 +119,11 @@ public class JobTests : Play
         Assert.Contains("Come and play with me", Log);
         Do("click facebscreept backbtn");
         Assert.Equal("mainmenu", Scene);
+        Commands.Start();
+        FB.AppLink = null;
+        Menu("FBlogin");
+        Do("click facebscreept fblogin", "click facebscreept invite");
+        Assert.Contains("no app link to invite", Log);
     }
 
     [Fact]
@@ -141,11 +158,19 @@ public class JobTests : Play
         Assert.Equal(-300, Obj("panel").transform.position.x, 0);
         Do("drag panel 0", "run 1", "rpc updatenameBteam \"team 1 player\"", "click playersilectionscreept nextBtn");
         Assert.True(Shown("levelselection") && !Shown("playersilectionscreept"));
+        HashSet<string> picked = new HashSet<string>();
+        for (int i = 0; i < 20; i++)
+        {
+            Do("click levelselection rendomebtn");
+            picked.Add(PlayerPrefs.GetString("levelname"));
+        }
+        Assert.Equal(new HashSet<string> { "stage0", "stage1" }, picked);
         Do("click levelselection level0btn");
         Assert.True(Shown("stage0(Clone)"));
-        Assert.Equal(new[] { -6f, -4f, -2f }, Units("team 0 player1(Clone)"));
-        for (int i = 0; i < 3; i++)
-            Do("spawn \"team 1 player1\" " + (2 + 2 * i) + " 1.5", "rpc namupdatsB \"team 1 player1\"");
+        for (int i = 1; i <= 3; i++)
+            Assert.Equal(new[] { -8f + 2 * i }, Units("team 0 player" + i + "(Clone)"));
+        for (int i = 1; i <= 3; i++)
+            Do("spawn \"team 1 player" + i + "\" " + 2 * i + " 1.5", "rpc namupdatsB \"team 1 player" + i + "\"");
         Do("rpc playerredybool", "run 7.1");
         Assert.False(Shown("loadingimg"));
         gamemaneger gm = Script<gamemaneger>("_GM");
@@ -198,6 +223,8 @@ public class JobTests : Play
         GameObject first = GameObject.Find("dummy(Clone)");
         Do("run 2", "click lesergunbtn lesergunsilect");
         Fire(700, 240, 1.8f, "angelbtn");
+        Do("click angelbtn mausetracon", "click angelbtn mausetracof");
+        Assert.True(Shown("targetarow(Clone)"));
         Do("run 2");
         Assert.Equal("TIME: 10", Text("timertext"));
         Assert.True(first == null && Shown("dummy(Clone)"));
@@ -230,7 +257,7 @@ public class JobTests : Play
         Transform robot = Obj("robot").transform, enemy = Obj("simpelenimy").transform;
         Do("run 1");
         Assert.Equal(12, robot.position.x, 2);
-        Assert.True(enemy.position.z > 3);
+        Assert.True(enemy.position.x > -12 && enemy.position.z == 0);
         Do("axis Horizontal 0.5", "run 0.6", "axis Horizontal 0", "run 1");
         Assert.True(robot.position.x < 11.5f);
         Do("run 10.2");

@@ -50,10 +50,10 @@ public abstract class Play
             Do("drag panel -300", "run 1");
         Do("click playersilectionscreept nextBtn", player == 1 ? "click levelselection level" + stage[5] + "btn" : "rpc addstage " + stage);
         for (int i = 0; i < 3; i++)
-            Do("spawn \"" + other + "1\" " + (player == 1 ? 2 + 2 * i : -6 + 2 * i) + " 1.5", player == 1 ? "rpc namupdatsB \"team 1 player1\"" : "");
+            Do("spawn \"" + other + (i + 1) + "\" " + (player == 1 ? 2 + 2 * i : -6 + 2 * i) + " 1.5", player == 1 ? "rpc namupdatsB \"team 1 player" + (i + 1) + "\"" : "");
         Do("rpc playerredybool");
         if (player == 2)
-            Do("rpc namupdatsA \"team 0 player1(Clone)\" \"team 0 player1(Clone)\" \"team 0 player1(Clone)\"");
+            Do("rpc namupdatsA \"team 0 player1(Clone)\" \"team 0 player2(Clone)\" \"team 0 player3(Clone)\"");
         Do("run 7.1");
     }
 

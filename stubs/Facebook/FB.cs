@@ -72,8 +72,14 @@ namespace Facebook.Unity
             AccessToken.CurrentAccessToken = null;
         }
 
+        // A second Init is ignored, and its callback does not run.
         public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity)
         {
+            if (IsInitialized)
+            {
+                Debug.Log("FB.Init was called before; this call is ignored");
+                return;
+            }
             IsInitialized = true;
             hideUnity = onHideUnity;
             onInitComplete();

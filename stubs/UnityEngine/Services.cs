@@ -57,7 +57,7 @@ namespace UnityEngine
             return values.TryGetValue(key, out v) && v is T ? (T)v : fallback;
         }
 
-        public static float GetFloat(string key) { return Get(key, 0f); }
+        public static float GetFloat(string key, float defaultValue = 0f) { return Get(key, defaultValue); }
         public static int GetInt(string key) { return Get(key, 0); }
         public static string GetString(string key) { return Get(key, ""); }
         public static void SetFloat(string key, float value) { values[key] = value; }
