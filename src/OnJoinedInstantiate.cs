@@ -99,8 +99,6 @@ public class OnJoinedInstantiate : MonoBehaviour
                         }
                         
                         
-                        var offset = Random.insideUnitSphere; offset.y = 0; offset = offset.normalized;
-
                         // Photon looks the prefab up by name under Resources and creates it for
                         // every client in the room.
                         PhotonNetwork.Instantiate(go.name, position, Quaternion.identity, 0);
@@ -149,8 +147,6 @@ public class OnJoinedInstantiate : MonoBehaviour
                             }
                         }
                         
-
-                        var offset = Random.insideUnitSphere; offset.y = 0; offset = offset.normalized;
 
                         PhotonNetwork.Instantiate(go.name, position, Quaternion.identity, 0);
                         GameManeger.nameupdateB(go.name);

@@ -178,7 +178,7 @@ public class gamemaneger : Photon.MonoBehaviour
     {
         localstage = stagename;
         GameObject Stage = Resources.Load(localstage) as GameObject;
-       GameObject stagenow= (GameObject)Instantiate(Stage, stageplace.position, stageplace.rotation);
+        Instantiate(Stage, stageplace.position, stageplace.rotation);
         addperalax(Stage);
         onjoin.myonjoinRoom(stagename);
     }
@@ -705,7 +705,7 @@ public class gamemaneger : Photon.MonoBehaviour
         {
             bullets = bottellobj;
         }
-        Transform buls = (Transform)Instantiate(bullets, firepoint.position, firepoint.rotation);
+        Instantiate(bullets, firepoint.position, firepoint.rotation);
         Transform mul = (Transform)Instantiate(musalflashpreefab, firepoint.position, firepoint.rotation);
         mul.parent = firepoint;
         Destroy(mul.gameObject, 0.02f);

@@ -161,18 +161,5 @@ namespace UnityEngine
         {
             return min + (float)source.NextDouble() * (max - min);
         }
-
-        public static Vector3 insideUnitSphere
-        {
-            get
-            {
-                while (true)
-                {
-                    Vector3 v = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f));
-                    if (v.magnitude <= 1)
-                        return v;
-                }
-            }
-        }
     }
 }
