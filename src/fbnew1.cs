@@ -21,9 +21,9 @@ public class fbnew1 : MonoBehaviour
 		// Only FB.IsLoggedIn is checked, so any failed login is logged as a cancellation.
 		if (FB.IsLoggedIn) 
 		{
-			var acesstonken = AccessToken.CurrentAccessToken;
-			Debug.Log(acesstonken.UserId);
-			foreach (string perm in acesstonken.Permissions)
+			var accesstoken = AccessToken.CurrentAccessToken;
+			Debug.Log(accesstoken.UserId);
+			foreach (string perm in accesstoken.Permissions)
 			{
 				Debug.Log(perm);
 			}

@@ -552,10 +552,10 @@ public class gamemaneger : Photon.MonoBehaviour
             pawrsoot.fillAmount = pawrgen;
             if (pwrbtnchk == true)
             {
-                float von = 0.02f;
+                float step = 0.02f;
                 if (pawremtr)
                 {
-                    pawrgen = pawrgen + von;
+                    pawrgen = pawrgen + step;
                     if (pawrgen >= 1.0f)
                     {
                         pawremtr = false;
@@ -564,7 +564,7 @@ public class gamemaneger : Photon.MonoBehaviour
                 }
                 else
                 {
-                    pawrgen = pawrgen - von;
+                    pawrgen = pawrgen - step;
                     if (pawrgen <= 0.0f)
                     {
                         pawremtr = true;
@@ -706,9 +706,9 @@ public class gamemaneger : Photon.MonoBehaviour
             bullets = bottellobj;
         }
         Instantiate(bullets, firepoint.position, firepoint.rotation);
-        Transform mul = (Transform)Instantiate(musalflashpreefab, firepoint.position, firepoint.rotation);
-        mul.parent = firepoint;
-        Destroy(mul.gameObject, 0.02f);
+        Transform flash = (Transform)Instantiate(musalflashpreefab, firepoint.position, firepoint.rotation);
+        flash.parent = firepoint;
+        Destroy(flash.gameObject, 0.02f);
         StartCoroutine(nextplayer());
     }
     IEnumerator nextplayer()

@@ -31,8 +31,8 @@ public class gun : MonoBehaviour
             {
                 arowsho = (Transform)Instantiate(targetarow, firepoint.position, firepoint.rotation);
                 arowsho.parent = firepoint;
-                float vonr = Random.Range(0.6f, 0.9f);
-                arowsho.localScale = new Vector3(vonr, vonr, vonr);
+                float scale = Random.Range(0.6f, 0.9f);
+                arowsho.localScale = new Vector3(scale, scale, scale);
 
             }
             if (Input.GetMouseButtonUp(0))
@@ -57,11 +57,11 @@ public class gun : MonoBehaviour
     void efect()
     {
         Instantiate(buletobj, firepoint.position, firepoint.rotation);
-        Transform temp = (Transform)Instantiate(musalflashpreefab, firepoint.position, firepoint.rotation);
-        temp.parent = firepoint;
-        float vonr = Random.Range(0.6f, 0.9f);
-        temp.localScale = new Vector3(vonr, vonr, vonr);
-        Destroy(temp.gameObject, 0.02f);
+        Transform flash = (Transform)Instantiate(musalflashpreefab, firepoint.position, firepoint.rotation);
+        flash.parent = firepoint;
+        float scale = Random.Range(0.6f, 0.9f);
+        flash.localScale = new Vector3(scale, scale, scale);
+        Destroy(flash.gameObject, 0.02f);
 
     }
 }

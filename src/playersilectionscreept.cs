@@ -89,8 +89,8 @@ public class playersilectionscreept : MonoBehaviour
         // Moves the panel a fraction of the remaining distance each frame (deltaTime * 10), so it
         // eases in and never overshoots.
         float newx = Mathf.Lerp(panel.anchoredPosition.x, position, Time.deltaTime * 10f);
-        Vector2 newpotion = new Vector2(newx, panel.anchoredPosition.y);
-        panel.anchoredPosition = newpotion;
+        Vector2 newpos = new Vector2(newx, panel.anchoredPosition.y);
+        panel.anchoredPosition = newpos;
     }
 
 

@@ -134,10 +134,10 @@ namespace UnityStandardAssets._2D
 			Instantiate (buletobj, firepoint.position, firepoint.rotation);
 			Transform newmusal=Instantiate (musalflashpreefab,firepoint.position,firepoint.rotation) as Transform;
 			newmusal.parent=firepoint;
-			float facz = UnityEngine.Random.Range (0.6F, 0.9F); 
+			float scale = UnityEngine.Random.Range (0.6F, 0.9F); 
 			
 			
-			newmusal.localScale = new Vector3 (facz, facz, facz);
+			newmusal.localScale = new Vector3 (scale, scale, scale);
 			// The flash lives 0.02 s, randomly scaled 0.6 to 0.9 for variety.
 			Destroy (newmusal.gameObject, 0.02f);
 		}
