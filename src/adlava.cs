@@ -6,13 +6,13 @@ public class adlava : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		StartCoroutine (destroytime ());
+		StartCoroutine (lavatimer ());
 	}
 	
 
 	
 	public void caltlava(){
-		StartCoroutine (destroytime ());
+		StartCoroutine (lavatimer ());
 
 	}
 	public void creatlava(){
@@ -26,7 +26,7 @@ public class adlava : MonoBehaviour {
 	/// Waits 3 seconds, then spawns a ball, which restarts this wait, so spawning repeats every 3
 	/// seconds.
 	/// </summary>
-	IEnumerator destroytime() {
+	IEnumerator lavatimer() {
 		yield return new WaitForSeconds(3);
 
 		

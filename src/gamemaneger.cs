@@ -105,14 +105,14 @@ public class gamemaneger : Photon.MonoBehaviour
     {
         if (playerWhoIsIt == 1)
         {
-            string teamAname = PlayerPrefs.GetString("Teamname");
-            ScenePhotonView.RPC("updatenameAteam", PhotonTargets.All, teamAname);
+            string teamname = PlayerPrefs.GetString("Teamname");
+            ScenePhotonView.RPC("updatenameAteam", PhotonTargets.All, teamname);
 
         }
         else
         {
-            string teamAname = PlayerPrefs.GetString("Teamname");
-            ScenePhotonView.RPC("updatenameBteam", PhotonTargets.All, teamAname);
+            string teamname = PlayerPrefs.GetString("Teamname");
+            ScenePhotonView.RPC("updatenameBteam", PhotonTargets.All, teamname);
         }
     }
     [PunRPC]

@@ -118,13 +118,13 @@ namespace UnityStandardAssets._2D
 			
 			
 			yield return new WaitForSeconds(5);
-			Vector2 mousePsition = new Vector2 (Player.position.x, Player.position.y);
+			Vector2 playerposition = new Vector2 (Player.position.x, Player.position.y);
 			Vector2 firepointposition = new Vector2 (firepoint.position.x, firepoint.position.y);
 			
 			efect ();
 			shootready = true;
 			
-			Debug.DrawLine (firepointposition, mousePsition);
+			Debug.DrawLine (firepointposition, playerposition);
 			
 			
 		}
