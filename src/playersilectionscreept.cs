@@ -48,8 +48,7 @@ public class playersilectionscreept : MonoBehaviour
         PlayerPrefs.SetInt("evan", 1);
 
         Gamemneger = GameObject.Find("_GM").GetComponent<gamemaneger>();
-        int buttncount = bttn.Length;
-        distence = new float[buttncount];
+        distence = new float[bttn.Length];
         // Assumes the buttons are evenly spaced and that there are at least two; the gap between
         // the first pair sets the snap step.
         buttnDistence = (int)Mathf.Abs(bttn[1].GetComponent<RectTransform>().anchoredPosition.x - bttn[0].GetComponent<RectTransform>().anchoredPosition.x);

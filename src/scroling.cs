@@ -18,8 +18,7 @@ public class scroling : MonoBehaviour
     {
         // This needs at least two buttons. The spacing comes from the first pair and is assumed
         // equal for all.
-        int bttnlenth = bttn.Length;
-        distence = new float[bttnlenth];
+        distence = new float[bttn.Length];
        
         //กระจายจุด
        buttnDistence = (int)Mathf.Abs(bttn[1].GetComponent<RectTransform>().anchoredPosition.x - bttn[0].GetComponent<RectTransform>().anchoredPosition.x);
